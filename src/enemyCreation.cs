@@ -151,9 +151,8 @@ public class enemyCreation : MonoBehaviour {
 	public GameObject selectEnemyType (int set_type)
 	{
 		int[] set = getEnemiesSet(set_type);
-		// CeilToInt gives 1..weight, so index 0 is picked only when Random.value is exactly 0, and
-		// the index can reach enemiesWeightCounter itself.
-		int index = Mathf.CeilToInt(UnityEngine.Random.value * enemiesWeightCounter); 
+		// Picks 0..weight-1, so every filled slot of the table has the same chance.
+		int index = UnityEngine.Random.Range(0, enemiesWeightCounter); 
 		GameObject returnObject = getEnemyByType(set[index]);
 
 		// Only one copter and one buggy may be on screen; a repeat becomes a soldier.

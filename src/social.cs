@@ -69,16 +69,14 @@ public class social : MonoBehaviour {
 		HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resource);
 		try {
 			using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse()) {
-				// Status 299 counts as failure because the upper bound is strict.
-				bool isSuccess = (int)resp.StatusCode < 299 && (int)resp.StatusCode >= 200;
+				bool isSuccess = (int)resp.StatusCode <= 299 && (int)resp.StatusCode >= 200;
 				if (isSuccess) {
 					using (StreamReader reader = new StreamReader(resp.GetResponseStream())) {
 						char[] cs = new char[80];
-						// A single Read may fill fewer than 80 chars; the unfilled slots stay '\0'
-						// and are still appended.
-						reader.Read(cs, 0, cs.Length);
-			            foreach(char ch in cs) {
-			                html +=ch;
+						// A single Read may fill fewer than 80 chars; only those read are appended.
+						int read = reader.Read(cs, 0, cs.Length);
+			            for(int i = 0; i < read; i++) {
+			                html +=cs[i];
 						}
 					}
 				}

@@ -27,7 +27,7 @@ public class targetBehavior : MonoBehaviour {
         transform.position = new Vector3(transform.position.x, transform.position.y - 5, transform.position.z);
         // Marks the target destroyed, so tank_cannon.checkNewTarget skips it during the 1 s until
         // removal.
-        isDestroyed = true;
+        isDestroyed = GetComponent<main_parameters>().isDestroyed = true;
 
     }
 
