@@ -362,7 +362,7 @@ public static class Scene
 
     static GameObject Boss(string name, int type, GameObject mine, GameObject enemyBullet, GameObject shot, GameObject cannonBullet, PrefabManager pm)
     {
-        GameObject g = Body(P(name, 300, 150));
+        GameObject g = Body(P(name, 150, 100));
         boss b = Add<boss>(g);
         b.bossType = type;
         Add<tireMarksMoving>(g);
@@ -371,7 +371,7 @@ public static class Scene
         Add<Animator>(g).enabled = false;
         foreach (bool left in new[] { true, false })
         {
-            GameObject hand = Body(P(left ? "left_hand" : "right_hand", 80, 80, g.transform, left ? -120 : 120, -30));
+            GameObject hand = Body(P(left ? "left_hand" : "right_hand", 80, 80, g.transform, left ? -140 : 140, -30));
             bossHand h = Add<bossHand>(hand);
             h.isLeft = left;
             h.bar = P("bar", 1, 1, hand.transform);
