@@ -382,8 +382,8 @@ public static class Scene
         }
         b.machineGun = Gun(g, enemyBullet, shot).gameObject;
         b.alert_lamp = P("alert_lamp", 1, 1, g.transform);
-        b.mine_point1 = P("mine_point1", 1, 1, g.transform, -60, -60);
-        b.mine_point2 = P("mine_point2", 1, 1, g.transform, 60, -60);
+        b.mine_point1 = P("mine_point1", 1, 1, g.transform, -60, -100);
+        b.mine_point2 = P("mine_point2", 1, 1, g.transform, 60, -100);
         b.boss_mine = mine;
         if (type == 2)
         {
@@ -396,7 +396,7 @@ public static class Scene
         }
         if (type == 3)
         {
-            GameObject turret = Body(P("boss_cannon", 80, 80, g.transform, 0, -40));
+            GameObject turret = Body(P("boss_cannon", 80, 80, g.transform, 0, 90));
             tank_boss_cannon c = Add<tank_boss_cannon>(turret);
             c.max_hp = 20;
             c.bar = P("bar", 1, 1, turret.transform);
