@@ -182,6 +182,8 @@ public static class Scene
         Add<enemyCreation>(managers);
         Add<controls>(managers);
         Add<fps>(managers);
+        Add<serviceFunctions>(managers);
+        Add<enviromentSettings>(managers).isBlood = true;
         PrefabManager pm = Add<PrefabManager>(managers);
         WithAnimator("panic_generator", null);
 
@@ -439,6 +441,11 @@ public static class Scene
         pm.bush_shot = Played("bush_shot", 0.3f);
         foreach (string decal in new[] { "cannon_explosion_decal", "explosion_decal_small", "blood_decal", "blood_shot_decal", "bazooka_decal", "JeepTireMarkPrefab", "bush_splashed", "winter_bush_splashed", "sand_bush_splashed" })
             typeof(PrefabManager).GetField(decal).SetValue(pm, Timed(decal, 3, true));
+        Add<animateFromScratch>(pm.cannon_explosion_decal);
+        Add<animateFromScratch>(pm.blood_decal).bloodrandomRotation = true;
+        Add<randomRotation>(pm.explosion_decal_small);
+        Add<playSoundOnAwake>(pm.small_explosion);
+        Add<AudioSource>(pm.small_explosion);
         pm.fire = Body(Timed("fire", 1.5f));
         pm.fire.transform.localScale = new Vector3(40, 40, 1);
         Add<fire>(pm.fire);
@@ -488,6 +495,7 @@ public static class Scene
         main_parameters mine = Params(pm.land_mine, 3, 1, 10, 2);
         mine.destroyTankOnCollision = mine.destroyedOnTankOnCollision = mine.smallExplosion = true;
         Add<common_behavior>(pm.land_mine);
+        Add<destroyMeOnFriendlyImpact>(pm.land_mine);
         Add<tireMarksMoving>(pm.land_mine);
         pm.bomber_gunner = Bomber("bomber_gunner", 4, false, null, enemyBullet, enemyShot);
         pm.bomber = Bomber("bomber", 9, true, pm.land_mine, enemyBullet, enemyShot);
