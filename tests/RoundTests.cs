@@ -113,9 +113,10 @@ public class RoundTests : Play
         {
             Do("wait 2");
             Assert.NotEmpty(All<fire>());
-            Spawn(PrefabManager.Instance.soldier, 0, -600);
-            GameObject bush = Spawn(PrefabManager.Instance.bush, 200, -650);
-            RunUntil(() => bush == null && Screen.Contains("[ingame_message_text] BURNED +300"), 2);
+            Vector3 flame = All<fire>().Last(f => f.transform.parent.name == "fire_mark(Clone)").transform.position;
+            GameObject soldier = Spawn(PrefabManager.Instance.soldier, flame.x, flame.y);
+            GameObject bush = Spawn(PrefabManager.Instance.bush, flame.x, flame.y);
+            RunUntil(() => bush == null && soldier.GetComponentsInChildren<fire>().Length == 1, 2);
             Do("wait 8");
             Assert.False(tank.Instance.napalmEnabled);
         }
