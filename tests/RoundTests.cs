@@ -111,14 +111,15 @@ public class RoundTests : Play
         }
         if (vehicle == 3)
         {
+            Do("hold debug_text 0.1");
+            Assert.Contains(All<bullet>(), b => b.fireBullet);
             Do("wait 2");
             Assert.NotEmpty(All<fire>());
             Vector3 flame = All<fire>().Last(f => f.transform.parent.name == "fire_mark(Clone)").transform.position;
             GameObject soldier = Spawn(PrefabManager.Instance.soldier, flame.x, flame.y);
             GameObject bush = Spawn(PrefabManager.Instance.bush, flame.x, flame.y);
             RunUntil(() => bush == null && soldier.GetComponentsInChildren<fire>().Length == 1, 2);
-            Do("wait 8");
-            Assert.False(tank.Instance.napalmEnabled);
+            RunUntil(() => !tank.Instance.napalmEnabled, 8);
         }
         NoErrors();
     }

@@ -146,8 +146,9 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         static int seedValue;
         public static int seed { get => seedValue; set { seedValue = value; rng = new System.Random(value); } }
-        public static float value => (float)rng.NextDouble();
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+        // 0 to 1 inclusive, as Unity's.
+        public static float value => (float)(rng.Next() / (double)(int.MaxValue - 1));
+        public static float Range(float min, float max) => min + value * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
     }
 
