@@ -122,10 +122,7 @@ namespace UnityEngine
         public Collider collider => go.collider;
 
         public T GetComponent<T>() where T : class => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public Component GetComponent(string type) => go.GetComponent(type);
-        public Component[] GetComponentsInChildren(Type type) => go.GetComponentsInChildren(type);
-        public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
     }
 
