@@ -25,19 +25,13 @@ namespace Soomla.Store
 
     public class PurchaseWithMarket : PurchaseType
     {
-        public string ProductId;
-        public double Price;
-        public PurchaseWithMarket(string productId, double price) { ProductId = productId; Price = price; }
+        public PurchaseWithMarket(string productId, double price) { }
     }
 
     public class PurchasableVirtualItem
     {
-        public string Name, Description, ItemId;
-        public PurchaseType PurchaseType;
-        public PurchasableVirtualItem(string name, string description, string itemId, PurchaseType purchaseType)
-        {
-            Name = name; Description = description; ItemId = itemId; PurchaseType = purchaseType;
-        }
+        public string ItemId;
+        public PurchasableVirtualItem(string name, string description, string itemId, PurchaseType purchaseType) { ItemId = itemId; }
     }
 
     public class VirtualGood : PurchasableVirtualItem

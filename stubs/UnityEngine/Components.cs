@@ -26,7 +26,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -37,8 +36,7 @@ namespace UnityEngine
 
         public static RaycastHit[] RaycastAll(Ray ray) => Host.components.OfType<Collider>()
             .Where(c => c.Live && ray.origin.x >= c.Min.x && ray.origin.x <= c.Max.x && ray.origin.y >= c.Min.y && ray.origin.y <= c.Max.y && c.Max.z >= ray.origin.z)
-            .Select(c => new RaycastHit { collider = c, distance = Math.Max(0, c.Min.z - ray.origin.z) })
-            .OrderBy(h => h.distance).ToArray();
+            .OrderBy(c => c.Min.z).Select(c => new RaycastHit { collider = c }).ToArray();
 
         internal static void Simulate()
         {
