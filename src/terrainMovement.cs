@@ -32,7 +32,10 @@ public class terrainMovement : MonoBehaviour {
                 game_init.gameStatistics[0] += 20;
 
             if (!game_init.bossMode & game_init.gameIsStarted)
+            {
                 game_init.score_int += 10;
+                interface_controller.Instance.updateScore();
+            }
 
             // The new tile is placed below, relative to this tile's scale, with 5 units of
             // overlap.

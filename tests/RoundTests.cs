@@ -38,7 +38,7 @@ public class RoundTests : Play
     }
 
     [Fact]
-    public void TheGroundSpeedsUpEachTileUpToItsCap()
+    public void EachTileSpeedsUpTheGroundUpToItsCapAndItsPointsReachTheRecord()
     {
         LaunchWith(d => { });
         StartRound();
@@ -47,6 +47,11 @@ public class RoundTests : Play
         RunUntil(() => game_init.score_int > score, 3);
         Assert.Equal(350, game_init.mainSpeed);
         Assert.Equal(score + 10, game_init.score_int);
+        Shows("[score] " + (score + 10));
+        Do("tap pause_button", "tap tch_exitGame", "wait 2");
+        Assert.Equal(score + 10, saveLoad.Load().hi_score);
+        Launch();
+        Shows("[hi_score] " + (score + 10));
     }
 
     [Fact]
