@@ -13,6 +13,8 @@ public static class Scene
 {
     static Transform holder;
     static int buttonRow;
+    // The project's physics layers: bullets and explosion rings never meet.
+    const int BulletLayer = 8, RingLayer = 9;
 
     static Dictionary<FieldInfo, object> initialStatics;
 
@@ -76,6 +78,7 @@ public static class Scene
     static void Build()
     {
         Obj("Main Camera", null, 0, 0, -10).AddComponent<Camera>();
+        Physics.IgnoreLayerCollision(BulletLayer, RingLayer);
 
         // the interface
         GameObject canvas = Obj("canvasObj");
@@ -236,6 +239,7 @@ public static class Scene
     static GameObject Bullet(string name, bool enemy, int type = 0, bool fire = false, float lifetime = 1.5f)
     {
         GameObject g = Body(P(name, 8, 8));
+        g.layer = BulletLayer;
         bullet b = Add<bullet>(g);
         b.enemyBullet = enemy;
         b.bulletType = type;
@@ -260,6 +264,7 @@ public static class Scene
     static GameObject Ring(string name, bool enemy, bool fire)
     {
         GameObject g = Body(P(name, 150, 150));
+        g.layer = RingLayer;
         explosion_ring e = Add<explosion_ring>(g);
         e.enemyExplosionRing = enemy;
         e.fireRing = fire;

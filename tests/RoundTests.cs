@@ -125,6 +125,13 @@ public class RoundTests : Play
             GameObject bush = Spawn(PrefabManager.Instance.bush, flame.x, flame.y);
             RunUntil(() => bush == null && soldier.GetComponentsInChildren<fire>().Length == 1, 2);
             RunUntil(() => !tank.Instance.napalmEnabled, 8);
+            Spawn(PrefabManager.Instance.bush, 0, 0);
+            for (int i = 0; i < 10; i++)
+            {
+                Do("hold debug_text 1");
+                Assert.InRange(All<explosion_ring>().Length, 0, 30);
+            }
+            Assert.True(game_init.gameIsStarted);
         }
         NoErrors();
     }

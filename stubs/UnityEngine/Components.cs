@@ -31,8 +31,11 @@ namespace UnityEngine
     public static class Physics
     {
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
 
         public static void IgnoreCollision(Collider a, Collider b) { Host.ignored.Add((a, b)); Host.ignored.Add((b, a)); }
+        /// <summary>Host setting: the project's layer collision matrix; colliders on these two layers never touch.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2) { ignoredLayers.Add((layer1, layer2)); ignoredLayers.Add((layer2, layer1)); }
 
         public static RaycastHit[] RaycastAll(Ray ray) => Host.components.OfType<Collider>()
             .Where(c => c.Live && ray.origin.x >= c.Min.x && ray.origin.x <= c.Max.x && ray.origin.y >= c.Min.y && ray.origin.y <= c.Max.y && c.Max.z >= ray.origin.z)
@@ -50,7 +53,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < live.Length; j++)
                 {
                     if (min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y || min[i].z > max[j].z || min[j].z > max[i].z) continue;
-                    if (live[i].gameObject == live[j].gameObject || Host.ignored.Contains((live[i], live[j]))) continue;
+                    if (live[i].gameObject == live[j].gameObject || Host.ignored.Contains((live[i], live[j])) || ignoredLayers.Contains((live[i].gameObject.layer, live[j].gameObject.layer))) continue;
                     now.Add((live[i], live[j]));
                     if (!touching.Contains((live[i], live[j]))) begun.Add((live[i], live[j]));
                 }
@@ -70,7 +73,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed && mb.enabled) Host.Call(mb, "OnTriggerEnter", other);
         }
 
-        internal static void Reset() => touching.Clear();
+        internal static void Reset() { touching.Clear(); ignoredLayers.Clear(); }
     }
 
     public class Camera : Behaviour

@@ -187,7 +187,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name, true) { activeFlag = source.activeFlag };
+            GameObject copy = new GameObject(source.name, true) { activeFlag = source.activeFlag, layer = source.layer };
             map[source] = copy;
             map[source.transform] = copy.transform;
             if (parent != null) { copy.transform.parentTransform = parent; parent.children.Add(copy.transform); }

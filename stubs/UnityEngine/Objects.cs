@@ -42,6 +42,8 @@ namespace UnityEngine
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeFlag = true;
         [NonSerialized] internal Transform transformComponent;
+        /// <summary>Host setting: the physics layer, as the project's settings give it.</summary>
+        public int layer;
 
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool register)
