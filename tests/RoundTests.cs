@@ -51,7 +51,7 @@ public class RoundTests : Play
         Do("tap pause_button", "tap tch_exitGame", "wait 2");
         Assert.Equal(score + 10, saveLoad.Load().hi_score);
         Launch();
-        Shows("[hi_score] " + (score + 10));
+        Assert.Equal(score + 10, game_init.hi_score_int);
     }
 
     [Fact]
