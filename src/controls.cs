@@ -53,9 +53,9 @@ public class controls : MonoBehaviour {
 					
 					if (m != null) 
 			        {										
-						// Returning here also skips swipe handling for this frame.
+						// Outside play only the cannon target is skipped; other hits and the swipe go on.
 						if (!game_init.gameIsStarted || game_init.pauseEnabled)
-							return;					
+							continue;					
 						
 						if (m.isCannonTarget) {									
 							tank_cannon.Instance.checkNewTarget(hitDownObject);

@@ -33,7 +33,7 @@ public class social : MonoBehaviour {
 	
 	public void auth() {
 		// Needs an object named "debug_text" with a Text component; without one, dt is null and
-		// the first status write throws into the catch block.
+		// the first status write throws into the catch block, which only logs it.
 		GameObject dt = GameObject.Find("debug_text");
 		try {
 			dt.GetComponent<Text>().text = "GPGS auth started";
@@ -54,7 +54,8 @@ public class social : MonoBehaviour {
 
 		catch (Exception e) {
 			Debug.Log("GPGS: " + e.Message);
-			dt.GetComponent<Text>().text = "GPGS: " + e.Message;
+			if (dt != null)
+				dt.GetComponent<Text>().text = "GPGS: " + e.Message;
 		}
 	}
 	

@@ -29,4 +29,16 @@ public class PauseTests : Play
         Assert.Equal("mission_stats", interface_controller.Instance.currentInterf);
         NoErrors();
     }
+
+    [Fact]
+    public void APressOnAButtonWithAnEnemyBehindItIsNoSwipe()
+    {
+        LaunchWith(d => { });
+        StartRound();
+        Do("swipe left", "wait 2");
+        Vector3 button = GameObject.Find("pause_button").transform.position;
+        Spawn(PrefabManager.Instance.soldier, button.x, button.y);
+        Do("tap pause_button", "tap tch_resumeGame", "wait 2");
+        Assert.Equal(-160, tank.Instance.transform.position.x, 1);
+    }
 }

@@ -101,12 +101,17 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void ARefusedSignInLeavesPlayGamesOff()
+    public void ARefusedOrFailedSignInLeavesPlayGamesOff()
     {
         Launch();
         PlayGamesPlatform.RefuseSignIn = true;
         Do("tap tch_startgame", "wait 1.5");
         Shows("[debug_text] GPGS auth cancelled");
+        Assert.False(interface_controller.Instance.gpgsOn);
+
+        GameObject.Find("debug_text").SetActive(false);
+        social.Instance.auth();
+        Shows("GPGS: Object reference not set to an instance of an object.");
         Assert.False(interface_controller.Instance.gpgsOn);
     }
 
