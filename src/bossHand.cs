@@ -24,7 +24,7 @@ public class bossHand : MonoBehaviour {
 			hp = hp - 1;
 			tank.Instance.checkSpecial(1);
 			refreshBar();
-			if(hp < 1){
+			if(hp == 0){
 				destroyHand();
 			}
 			anim.Play("bullet_hit");
@@ -46,7 +46,7 @@ public class bossHand : MonoBehaviour {
 		hp--;
 		tank.Instance.checkSpecial(1);
 		refreshBar();
-		if(hp < 1){
+		if(hp == 0){
 			destroyHand();
 		}
 		anim.Play("bullet_hit");

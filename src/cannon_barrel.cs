@@ -40,9 +40,6 @@ public class cannon_barrel : MonoBehaviour {
 	
 	public void shotRebound () {
 		rebound = true;
-        // Rest position is re-read at each shot, so a shot fired mid-rebound returns to that
-        // partly recoiled point.
-        initial_pos = transform.localPosition;
         movingTarget = new Vector3(transform.localPosition.x, transform.localPosition.y - 1, transform.localPosition.z);
 	}
 	

@@ -195,13 +195,13 @@ public class main_parameters : MonoBehaviour
 		
 
 		
-		transform.rotation = Quaternion.Euler(0,0,transform.rotation.eulerAngles.x + (Random.value*10.0f-5.0f));//ðàíäîì-âðàùåíèå enemy
+		transform.rotation = Quaternion.Euler(0,0,transform.rotation.eulerAngles.z + (Random.value*10.0f-5.0f));//ðàíäîì-âðàùåíèå enemy
 		transform.position = new Vector3(transform.position.x, transform.position.y - 5.0f, transform.position.z);
 		
 		
 		if(transform.parent != null)
 		{
-			transform.parent.transform.rotation = Quaternion.Euler(0,0,transform.parent.transform.rotation.eulerAngles.x + (Random.value*5.0f-2.5f));//random-rotate parent
+			transform.parent.transform.rotation = Quaternion.Euler(0,0,transform.parent.transform.rotation.eulerAngles.z + (Random.value*5.0f-2.5f));//random-rotate parent
 			transform.parent.transform.position = new Vector3(transform.parent.transform.position.x, 
 					transform.parent.transform.position.y - 15.0f, 
 					transform.parent.transform.position.z);

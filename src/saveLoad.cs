@@ -29,11 +29,10 @@ public static class saveLoad
 		if(File.Exists(Application.persistentDataPath + "/save.gd"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream saveGlideFile = File.Open(Application.persistentDataPath + "/save.gd", FileMode.Open);
-			
-			data = (dataForSave)bf.Deserialize(saveGlideFile);
-			
-			saveGlideFile.Close();
+			using (FileStream saveGlideFile = File.Open(Application.persistentDataPath + "/save.gd", FileMode.Open))
+			{
+				data = (dataForSave)bf.Deserialize(saveGlideFile);
+			}
 		}
 		
 		return data;

@@ -160,6 +160,7 @@ public class soldier_behavior : MonoBehaviour {
 		}
 		// Stops the burning wander loop, since it reschedules itself every 0.2 s.
 		CancelInvoke("setFireMovingTarget");
+		CancelInvoke("stopBurning");
 		movingTargetSetFire = false;
 		game_init.gameStatistics[1]++;
 		isDeath = true;
@@ -193,6 +194,7 @@ public class soldier_behavior : MonoBehaviour {
 			interface_controller.Instance.achievement("ach_death_from_explosion");
 		}
 		CancelInvoke("setFireMovingTarget");
+		CancelInvoke("stopBurning");
 		movingTargetSetFire = false;
 		game_init.gameStatistics[1]++;
 		isDeath = true;
@@ -313,9 +315,9 @@ public class soldier_behavior : MonoBehaviour {
 		
 		enviroment_active logParameters = other.gameObject.GetComponent<enviroment_active>();
         if (logParameters != null) {
-			// The achievement fires on any log contact; only a pushed log kills.
-			interface_controller.Instance.achievement("ach_killed_by_log");
+			// Only a pushed log kills, and earns the achievement.
 			if (logParameters.isPushed) {
+				interface_controller.Instance.achievement("ach_killed_by_log");
 				this.death_sequence_from_explosion(other.gameObject);
 			}
         }
@@ -352,6 +354,7 @@ public class soldier_behavior : MonoBehaviour {
 			catch {}
 		}
 		CancelInvoke("setFireMovingTarget");
+		CancelInvoke("stopBurning");
 		movingTargetSetFire = false;
 		game_init.gameStatistics[1]++;
 		isDeath = true;

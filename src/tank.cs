@@ -176,7 +176,7 @@ public class tank : MonoBehaviour {
     public void shotRebound() {
         // Ignored while switching lanes or already recoiling, so recoil never fights the lane
         // movement for position.
-        if (isMoving | rebound) return;
+        if (isMoving | rebound | rebound_back) return;
         rebound = true;
         initial_pos = transform.position;
         rebound_movingTarget = new Vector3(transform.position.x, transform.position.y + 20, transform.position.z);
@@ -245,7 +245,7 @@ public class tank : MonoBehaviour {
         if (col != null) {
             if (col.destroyTankOnCollision) {
                 hp -= 100;
-                other.transform.rotation = Quaternion.Euler(0, 0, other.transform.rotation.eulerAngles.x + (Random.value * 10 - 5));
+                other.transform.rotation = Quaternion.Euler(0, 0, other.transform.rotation.eulerAngles.z + (Random.value * 10 - 5));
                 other.transform.position = new Vector3(other.transform.position.x, other.transform.position.y - 5, other.transform.position.z);
                 objectExplosion();
                 return;

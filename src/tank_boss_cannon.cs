@@ -66,7 +66,7 @@ public class tank_boss_cannon : MonoBehaviour {
         tank.Instance.checkSpecial(1);
         refreshBar();
         
-        if (hp < 1) {
+        if (hp == 0) {
             destroyCannon();
         }
        

@@ -77,8 +77,8 @@ public class tank_cannon : MonoBehaviour {
             transform.rotation = Quaternion.Lerp(rotationFrom, rotationTo, angle * turnSpeed);
 
 
-            // Stops returning within 1 degree of 90 degrees z.
-            if (Mathf.Abs(gameObject.transform.rotation.eulerAngles.z - 90) < 1)
+            // Stops returning within 1 degree of neutral.
+            if (Quaternion.Angle(transform.rotation, rotationTo) < 1)
                 returnCannonNow = false;
 
 
