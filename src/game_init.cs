@@ -76,9 +76,9 @@ public class game_init:MonoBehaviour {
         if (interface_controller.Instance.lives == null) {
             interface_controller.Instance.lives = new int[4];
             interface_controller.Instance.lives[0] = 0;
-            interface_controller.Instance.lives[1] = -1; //isChest
-            interface_controller.Instance.lives[2] = 0; //lastWinTime
-            interface_controller.Instance.lives[3] = 0; //winStreakThisLevel
+            interface_controller.Instance.lives[1] = -1; //jeep
+            interface_controller.Instance.lives[2] = 0; //bradley
+            interface_controller.Instance.lives[3] = 0; //pyro
         }
 
         interface_controller.Instance.lives[1] = -1;
@@ -173,16 +173,16 @@ public class game_init:MonoBehaviour {
             Destroy(tank.Instance.gameObject);
         }
         
-        GameObject tanx=PrefabManager.Instance.JeepPrefab;
+        GameObject tankPrefab=PrefabManager.Instance.JeepPrefab;
         if (gi.selectedTank==1) {
-            tanx=PrefabManager.Instance.bradleyPrefab;
+            tankPrefab=PrefabManager.Instance.bradleyPrefab;
         }
         if (gi.selectedTank==2) {
-            tanx=PrefabManager.Instance.pyroPrefab;
+            tankPrefab=PrefabManager.Instance.pyroPrefab;
         }
-        Instantiate(	tanx, 
+        Instantiate(	tankPrefab, 
                     serviceFunctions.getAbsoluteCoordinates(0.7f,-0.15f,-0.2f), 
-                    tanx.transform.rotation);
+                    tankPrefab.transform.rotation);
 
         tank.Instance.tankType=gi.selectedTank;
         
@@ -416,8 +416,8 @@ public class game_init:MonoBehaviour {
         tank.Instance.startPosition=tank.Instance.transform.position;
         tank.Instance.movementTimeStart=Time.time;
         
-        // Runs while bossMode is still true, so the 50-point penalty hits a progress that was
-        // already reset to 0 and stays at 0.
+        // boss.removeObject has already cleared bossMode, so mission_over applies no progress
+        // penalty.
         mission_over();
         
         if (interface_controller.Instance.soundOn) {

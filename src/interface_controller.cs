@@ -1140,10 +1140,10 @@ public class interface_controller : MonoBehaviour
 					}
 					
 					// всем экранам
-					GameObject canvasObj = GameObject.Find (screen_name);
+					GameObject screen = GameObject.Find (screen_name);
 					
 					Component[] animators;					
-					animators = canvasObj.GetComponentsInChildren (typeof(Animator));
+					animators = screen.GetComponentsInChildren (typeof(Animator));
 					Animator currentButtonAnimator;
 					
 					
@@ -1221,30 +1221,30 @@ public class interface_controller : MonoBehaviour
 			/// </summary>
 			public void toggleVisibility (string screen_name, bool isOn)
 			{
-					GameObject main_menu = GameObject.Find (screen_name);
+					GameObject screen = GameObject.Find (screen_name);
 					Component[] rends;
 					
-					rends = main_menu.GetComponentsInChildren (typeof(Renderer));
+					rends = screen.GetComponentsInChildren (typeof(Renderer));
 					
 					foreach (Renderer rend in rends) 
 					{													
 							rend.enabled = isOn;
 					}
 
-					UIhider hider = main_menu.GetComponent <UIhider> ();
+					UIhider hider = screen.GetComponent <UIhider> ();
 
 					if (isOn == false)
 					{
 						// This requires disabledObj to be assigned. A screen hidden twice stays
 						// under disabledObj.
-						main_menu.transform.SetParent(disabledObj.transform);
+						screen.transform.SetParent(disabledObj.transform);
 					}
 					
 					if (isOn == true)
 					{
 						// hider.par exists only because Start added a UIhider to every object
 						// under canvasObj. A screen outside canvasObj would have no hider here.
-						main_menu.transform.SetParent(hider.par);
+						screen.transform.SetParent(hider.par);
 					}
 			}
 			
@@ -1267,10 +1267,10 @@ public class interface_controller : MonoBehaviour
 			private void setScreenButtonsStill (string screen_name)
 			{
 					//на основной деактивации
-					GameObject canvasObj = GameObject.Find (screen_name);
+					GameObject screen = GameObject.Find (screen_name);
 			
 					Component[] animators;
-					animators = canvasObj.GetComponentsInChildren (typeof(Animator));
+					animators = screen.GetComponentsInChildren (typeof(Animator));
 					Animator currentButtonAnimator;
 			
 					foreach (Component aComponent in animators) 

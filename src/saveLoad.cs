@@ -29,9 +29,9 @@ public static class saveLoad
 		if(File.Exists(Application.persistentDataPath + "/save.gd"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			using (FileStream saveGlideFile = File.Open(Application.persistentDataPath + "/save.gd", FileMode.Open))
+			using (FileStream saveFile = File.Open(Application.persistentDataPath + "/save.gd", FileMode.Open))
 			{
-				data = (dataForSave)bf.Deserialize(saveGlideFile);
+				data = (dataForSave)bf.Deserialize(saveFile);
 			}
 		}
 		

@@ -23,32 +23,32 @@ public class selectSideOnInit : MonoBehaviour
 		}
 		
 		
-		bool overRotated = true;
+		bool leftSide = true;
 		
 		if(Random.value > 0.5f)
 		{
-			overRotated = false;
+			leftSide = false;
 		}
 		
 		if(enemyCreation.Instance.leftBlocked)
 		{
-			overRotated = false;
+			leftSide = false;
 		}
 		
 		// Checked after the left test, so if only one side is blocked the enemy goes to the other
 		// side.
 		if(enemyCreation.Instance.rightBlocked)
 		{
-			overRotated = true;
+			leftSide = true;
 		}
 		
 		if(blocksSide)
 		{
-			if(overRotated)
+			if(leftSide)
 			{
 				enemyCreation.Instance.leftBlocked = true;
 			}
-			if(!overRotated)
+			if(!leftSide)
 			{	
 				enemyCreation.Instance.rightBlocked = true;
 			}
@@ -58,7 +58,7 @@ public class selectSideOnInit : MonoBehaviour
 		
 		if(anim != null)
 		{
-			anim.SetBool("leftSide", overRotated);
+			anim.SetBool("leftSide", leftSide);
 		}
 		
 		if(anim == null)
@@ -66,7 +66,7 @@ public class selectSideOnInit : MonoBehaviour
 			// Without an animator the enemy is placed at 30% or 70% of screen width.
 			float x_pos = 0.30f;
 			
-			if(!overRotated)
+			if(!leftSide)
 			{
 				x_pos = 0.70f;	
 			}
@@ -76,7 +76,7 @@ public class selectSideOnInit : MonoBehaviour
 			transform.position = new Vector3(sc.x, transform.position.y, -0.11f);
 		}//end if
 		
-		onLeftSide = overRotated;
+		onLeftSide = leftSide;
 	}//end func
  
 	

@@ -401,8 +401,8 @@ public class tank : MonoBehaviour {
         if (specialPoints < 0) return;
         special += specialPoints;
 
-        GameObject gameObject = GameObject.Find("root");
-        game_init gameInit = gameObject.GetComponent<game_init>();
+        GameObject root = GameObject.Find("root");
+        game_init gameInit = root.GetComponent<game_init>();
         gameInit.checkBoss(specialPoints);
         if (special >= specialMax) {
             special = (int)specialMax;
