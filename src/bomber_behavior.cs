@@ -36,8 +36,7 @@ public class bomber_behavior : MonoBehaviour {
 	void onPosition(){
 		Component[] tms = gameObject.GetComponentsInChildren(typeof(tire_markings));
 		foreach(tire_markings tm in tms){
-			tire_markings tm_t = tm.GetComponent<tire_markings>();
-			tm_t.tire_speed = 0.1f;
+			tm.tire_speed = 0.1f;
 		}
 		// isBomber picks the attack after the 3.2 s delay. True lays a mine via layMines, and
 		// false arms the enemyMachineGun expected on child 0.

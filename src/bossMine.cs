@@ -14,7 +14,7 @@ public class bossMine : MonoBehaviour {
 	void Update () {
 	}
 	void timerExplosion(){
-		GameObject exp_ring = (GameObject)Instantiate(explosion_ring_obj, new Vector3(transform.position.x, transform.position.y, -0.11f), Quaternion.Euler(0, 0, 0));
+		Instantiate(explosion_ring_obj, new Vector3(transform.position.x, transform.position.y, -0.11f), Quaternion.Euler(0, 0, 0));
 		gameObject.SendMessage("death_sequence");
 	}
 }

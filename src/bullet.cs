@@ -49,9 +49,8 @@ public class bullet : MonoBehaviour {
 				speed = 25000;
 			}
 		}
-		float fs = speed;
 		// One push at spawn. Lifetime destroys the bullet after 1.5 s even without a hit.
-		rigidbody.AddForce(direction * fs);
+		rigidbody.AddForce(direction * speed);
 		Invoke("DestroyMe", lifetime);
 	}
 
@@ -92,7 +91,7 @@ public class bullet : MonoBehaviour {
 			}
 		}
 		if(fireBullet){
-			GameObject exp_ring = (GameObject)Instantiate(PrefabManager.Instance.fireRing, new Vector3(transform.position.x, transform.position.y, -0.11f), Quaternion.Euler(0, 0, 0));
+			Instantiate(PrefabManager.Instance.fireRing, new Vector3(transform.position.x, transform.position.y, -0.11f), Quaternion.Euler(0, 0, 0));
 		}
 		Destroy(gameObject);
 	}

@@ -1581,7 +1581,7 @@ public class interface_controller : MonoBehaviour
 							enemyCreation.Instance.leftBlocked = true;
 					
 							// стена, заслоняющая цель
-							GameObject wall = Instantiate(PrefabManager.Instance.wall, new Vector3 (0 , 0, -0.4f), PrefabManager.Instance.tutorialRight.transform.rotation) as GameObject;
+							Instantiate(PrefabManager.Instance.wall, new Vector3 (0 , 0, -0.4f), PrefabManager.Instance.tutorialRight.transform.rotation);
 							
 							// прячем прицел
 							Destroy (tutorialObject);

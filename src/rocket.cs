@@ -141,8 +141,7 @@ public class rocket : MonoBehaviour
 		
 		launched = true;
 		
-		float sp = speed;
-		rigidbody.AddForce(dir * sp);
+		rigidbody.AddForce(dir * speed);
 		
 		Invoke("DestroyMe", lifetime);
 		

@@ -63,7 +63,7 @@ public class soldier_behavior : MonoBehaviour {
 				}
 				if (Time.time-death_time >= 0.5f) {
 					if (!noBlood) {
-						GameObject blood_decal = (GameObject)Instantiate(PrefabManager.Instance.blood_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.09f), this.transform.rotation);
+						Instantiate(PrefabManager.Instance.blood_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.09f), this.transform.rotation);
 					}
 					this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -0.1f);
 					deathAndStill = true;
@@ -173,7 +173,7 @@ public class soldier_behavior : MonoBehaviour {
 		this.transform.rotation = Quaternion.Euler(0, 0, serviceFunctions.getAngleOfObject(this.gameObject,tank.Instance.transform.position) - 90);
 		deathFromAngle = new Vector3(deathFromAngle.x*1.0f, deathFromAngle.y*1.0f, deathFromAngle.z);
 		if (m_parameters.type == 1) {
-			GameObject bazooka_decal = (GameObject)Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
+			Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
 		}
 		animator.SetInteger("state", 5);
 	}
@@ -209,7 +209,7 @@ public class soldier_behavior : MonoBehaviour {
 		// position.
 		deathFromAngle = new Vector3(Mathf.Abs(deathFromAngle.x*1.0f), Mathf.Abs(deathFromAngle.y), deathFromAngle.z);
 		if (m_parameters.type == 1) {
-			GameObject bazooka_decal = (GameObject)Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
+			Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
 		}
 		animator.SetInteger("state", 5);
 	}
@@ -252,7 +252,7 @@ public class soldier_behavior : MonoBehaviour {
 	void stopBurning() {
 		CancelInvoke("setFireMovingTarget");
 		if (m_parameters.type == 1) {
-			GameObject bazooka_decal = (GameObject)Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
+			Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
 		}
 		movingTargetSetFire = false;
 		animator.SetInteger("state", 5);
@@ -367,6 +367,6 @@ public class soldier_behavior : MonoBehaviour {
 		this.transform.rotation = Quaternion.Euler(0, 0, serviceFunctions.getAngleOfObject(this.gameObject,tank.Instance.transform.position) - 90);
 		animator.SetInteger("state", 5);
 		this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -0.09f);
-		GameObject blood_decal = (GameObject)Instantiate(PrefabManager.Instance.blood_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.1f), this.transform.rotation);
+		Instantiate(PrefabManager.Instance.blood_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.1f), this.transform.rotation);
 	}
 }

@@ -128,7 +128,7 @@ public class tank : MonoBehaviour {
                 // leg back toward the lane position at 30% or 70% of screen width.
                 if (alignmentAfterMovement == true) {
                     movementStep = 0;
-                    movementSpeed = (int)30;
+                    movementSpeed = 30;
                     rotationSpeed = 0.05f;
 
                     if (moveDirection == 1)
@@ -222,7 +222,7 @@ public class tank : MonoBehaviour {
     /// </summary>
     public void startMove() {
         alignmentAfterMovement = true;
-        movementSpeed = (int)200;
+        movementSpeed = 200;
         rotationSpeed = 0.07f;
 
 
@@ -405,7 +405,7 @@ public class tank : MonoBehaviour {
         game_init gameInit = root.GetComponent<game_init>();
         gameInit.checkBoss(specialPoints);
         if (special >= specialMax) {
-            special = (int)specialMax;
+            special = specialMax;
             enableSpecialReady();
         }
         interface_controller.Instance.setSpecialProgressBar();

@@ -79,8 +79,8 @@ public class tank_boss_cannon : MonoBehaviour {
     /// The bar's full height is 0.81 scale; with max_hp 20 each point is 0.0405.
     /// </summary>
     private void refreshBar() {
-        float step = (float)0.81f / max_hp;
-        bar.transform.localScale = new Vector3(bar.transform.localScale.x, (float)(hp * step), bar.transform.localScale.z);
+        float step = 0.81f / max_hp;
+        bar.transform.localScale = new Vector3(bar.transform.localScale.x, hp * step, bar.transform.localScale.z);
     }
 
     /// <summary>
