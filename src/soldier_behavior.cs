@@ -172,7 +172,7 @@ public class soldier_behavior : MonoBehaviour {
 		deathFromAngle = tank.Instance.transform.position;
 		this.transform.rotation = Quaternion.Euler(0, 0, serviceFunctions.getAngleOfObject(this.gameObject,tank.Instance.transform.position) - 90);
 		deathFromAngle = new Vector3(deathFromAngle.x*1.0f, deathFromAngle.y*1.0f, deathFromAngle.z);
-		if (m_parameters.type == 1) {
+		if (m_parameters.type == main_parameters.BAZOOKA) {
 			Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
 		}
 		animator.SetInteger("state", 5);
@@ -208,7 +208,7 @@ public class soldier_behavior : MonoBehaviour {
 		// Taking Abs keeps the slide direction in the positive x and y quadrant whatever the blast
 		// position.
 		deathFromAngle = new Vector3(Mathf.Abs(deathFromAngle.x*1.0f), Mathf.Abs(deathFromAngle.y), deathFromAngle.z);
-		if (m_parameters.type == 1) {
+		if (m_parameters.type == main_parameters.BAZOOKA) {
 			Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
 		}
 		animator.SetInteger("state", 5);
@@ -251,7 +251,7 @@ public class soldier_behavior : MonoBehaviour {
 	
 	void stopBurning() {
 		CancelInvoke("setFireMovingTarget");
-		if (m_parameters.type == 1) {
+		if (m_parameters.type == main_parameters.BAZOOKA) {
 			Instantiate(PrefabManager.Instance.bazooka_decal, new Vector3(this.transform.position.x, this.transform.position.y, -0.11f), Quaternion.Euler(0, 0, Random.value*360.0f));
 		}
 		movingTargetSetFire = false;

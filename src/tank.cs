@@ -67,10 +67,10 @@ public class tank : MonoBehaviour {
 
             // Near the midpoint of the first leg the lerp start flips to a 10 degree tilt, so the
             // leaning-back half swings from that instead of the starting rotation.
-            if (rotationAngle > 0.9 & moveDirection == 1 & alignmentAfterMovement) {
+            if (rotationAngle > 0.9 & moveDirection == LEFT & alignmentAfterMovement) {
                 rotationFrom = Quaternion.Euler(0, 0, 10);
             }
-            if (rotationAngle > 0.9 & moveDirection == 2 & alignmentAfterMovement) {
+            if (rotationAngle > 0.9 & moveDirection == RIGHT & alignmentAfterMovement) {
                 rotationFrom = Quaternion.Euler(0, 0, -10);
             }
 
@@ -131,16 +131,16 @@ public class tank : MonoBehaviour {
                     movementSpeed = 30;
                     rotationSpeed = 0.05f;
 
-                    if (moveDirection == 1)
+                    if (moveDirection == LEFT)
                         movingTarget = serviceFunctions.getAbsoluteCoordinates(0.3f, 0.15f, -0.2f);
 
 
-                    if (moveDirection == 2)
+                    if (moveDirection == RIGHT)
                         movingTarget = serviceFunctions.getAbsoluteCoordinates(0.7f, 0.15f, -0.2f);
 
 
-                    if (moveDirection == 2) rotationTo = Quaternion.Euler(0, 0, 0);
-                    if (moveDirection == 1) rotationTo = Quaternion.Euler(0, 0, 0);
+                    if (moveDirection == RIGHT) rotationTo = Quaternion.Euler(0, 0, 0);
+                    if (moveDirection == LEFT) rotationTo = Quaternion.Euler(0, 0, 0);
                     startPosition = Instance.transform.position;
                     rotationFrom = Instance.transform.rotation;
                     alignmentAfterMovement = false;
