@@ -200,7 +200,7 @@ public static class Scene
         Prefabs(pm);
     }
 
-    static GameObject P(string name, float width = 1, float height = 1, Transform parent = null, float x = 0, float y = 0) =>
+    static GameObject Prefab(string name, float width = 1, float height = 1, Transform parent = null, float x = 0, float y = 0) =>
         Obj(name, parent ?? holder, x, y, 0, width, height);
 
     static GameObject Body(GameObject g)
@@ -222,7 +222,7 @@ public static class Scene
 
     static GameObject Timed(string name, float seconds, bool scrolls = false)
     {
-        GameObject g = P(name);
+        GameObject g = Prefab(name);
         Add<destroyAfterTime>(g).timeBeforeDestroy = seconds;
         if (scrolls) Add<tireMarksMoving>(g);
         return g;
@@ -230,7 +230,7 @@ public static class Scene
 
     static GameObject Played(string name, float seconds)
     {
-        GameObject g = P(name);
+        GameObject g = Prefab(name);
         Add<destroyAnimation>(g);
         Add<Animator>(g).AddEvent(null, seconds, "destroyAfterPlay");
         return g;
@@ -238,7 +238,7 @@ public static class Scene
 
     static GameObject Bullet(string name, bool enemy, int type = 0, bool fire = false, float lifetime = 1.5f)
     {
-        GameObject g = Body(P(name, 8, 8));
+        GameObject g = Body(Prefab(name, 8, 8));
         g.layer = BulletLayer;
         bullet b = Add<bullet>(g);
         b.enemyBullet = enemy;
@@ -252,7 +252,7 @@ public static class Scene
 
     static GameObject Rocket(string name, bool onStart, Transform parent = null)
     {
-        GameObject g = Body(P(name, 12, 30, parent));
+        GameObject g = Body(Prefab(name, 12, 30, parent));
         rocket r = Add<rocket>(g);
         r.launchOnStart = onStart;
         Add<Rigidbody>(g);
@@ -263,7 +263,7 @@ public static class Scene
 
     static GameObject Ring(string name, bool enemy, bool fire)
     {
-        GameObject g = Body(P(name, 150, 150));
+        GameObject g = Body(Prefab(name, 150, 150));
         g.layer = RingLayer;
         explosion_ring e = Add<explosion_ring>(g);
         e.enemyExplosionRing = enemy;
@@ -273,12 +273,12 @@ public static class Scene
 
     static GameObject Soldier(string name, int type, GameObject weapon)
     {
-        GameObject g = Body(P(name, 30, 30));
+        GameObject g = Body(Prefab(name, 30, 30));
         Params(g, type, 1, 20, 5);
         soldier_behavior s = Add<soldier_behavior>(g);
         s.weapon = weapon;
-        s.weapon_point = P("weapon_point", 1, 1, g.transform, 0, -15);
-        s.center = P("center", 1, 1, g.transform);
+        s.weapon_point = Prefab("weapon_point", 1, 1, g.transform, 0, -15);
+        s.center = Prefab("center", 1, 1, g.transform);
         s.deathSimple = Add<AudioSource>(g);
         s.deathSquashed = Add<AudioSource>(g);
         s.deathFire = Add<AudioSource>(g);
@@ -288,10 +288,10 @@ public static class Scene
 
     static enemyMachineGun Gun(GameObject owner, GameObject enemyBullet, GameObject shot)
     {
-        GameObject g = P("machine_gun", 1, 1, owner.transform);
+        GameObject g = Prefab("machine_gun", 1, 1, owner.transform);
         enemyMachineGun gun = Add<enemyMachineGun>(g);
         gun.weapon = enemyBullet;
-        gun.weapon_point = P("weapon_point", 1, 1, g.transform, 0, -20);
+        gun.weapon_point = Prefab("weapon_point", 1, 1, g.transform, 0, -20);
         gun.machineShot = shot;
         return gun;
     }
@@ -299,7 +299,7 @@ public static class Scene
     // A vehicle that the cannon targets; it takes a side of the road on spawn.
     static GameObject Vehicle(string name, int type, bool blocksSide)
     {
-        GameObject g = Body(P(name, 70, 100));
+        GameObject g = Body(Prefab(name, 70, 100));
         Params(g, type, 20, 100, 1, true);
         Add<selectSideOnInit>(g).blocksSide = blocksSide;
         Add<common_behavior>(g);
@@ -309,16 +309,16 @@ public static class Scene
 
     static GameObject Bomber(string name, int type, bool isBomber, GameObject mine, GameObject enemyBullet, GameObject shot)
     {
-        GameObject g = P(name);
+        GameObject g = Prefab(name);
         Add<tireMarksMoving>(g).isMoved = false;
-        GameObject body = Body(P("bomber_body", 80, 120, g.transform));
+        GameObject body = Body(Prefab("bomber_body", 80, 120, g.transform));
         Params(body, type, 10, 150);
         bomber_behavior b = Add<bomber_behavior>(body);
         b.isBomber = isBomber;
         if (isBomber) Add<layMines>(body).mine = mine;
         else Gun(body, enemyBullet, shot);
-        Add<tire_markings>(P("wheels", 1, 1, body.transform, -30, 40));
-        Add<tire_markings>(P("wheels", 1, 1, body.transform, 30, 40));
+        Add<tire_markings>(Prefab("wheels", 1, 1, body.transform, -30, 40));
+        Add<tire_markings>(Prefab("wheels", 1, 1, body.transform, 30, 40));
         return g;
     }
 
@@ -333,7 +333,7 @@ public static class Scene
 
     static GameObject Bush(string name, int type)
     {
-        GameObject g = Body(P(name, 40, 40));
+        GameObject g = Body(Prefab(name, 40, 40));
         Params(g, type, 100, 0, 3);
         Add<bush_behavior>(g);
         Add<destroyAfterTime>(g).timeBeforeDestroy = 10;
@@ -343,33 +343,33 @@ public static class Scene
 
     static GameObject Tank(string name, GameObject bulletShot, GameObject napalmShot)
     {
-        GameObject g = Body(P(name, 60, 90));
+        GameObject g = Body(Prefab(name, 60, 90));
         tank t = Add<tank>(g);
         Add<Animator>(g);
         Add<AudioSource>(g);
-        t.slowSign = P("slowSign", 1, 1, g.transform);
-        t.hp_icon = Enumerable.Range(1, 3).Select(i => P("hp_icon_" + i, 1, 1, g.transform)).ToArray();
-        t.leftSpecialArrow = P("left_special_arrow", 1, 1, g.transform, -40);
+        t.slowSign = Prefab("slowSign", 1, 1, g.transform);
+        t.hp_icon = Enumerable.Range(1, 3).Select(i => Prefab("hp_icon_" + i, 1, 1, g.transform)).ToArray();
+        t.leftSpecialArrow = Prefab("left_special_arrow", 1, 1, g.transform, -40);
         Add<Animator>(t.leftSpecialArrow);
-        t.rightSpecialArrow = P("right_special_arrow", 1, 1, g.transform, 40);
+        t.rightSpecialArrow = Prefab("right_special_arrow", 1, 1, g.transform, 40);
         Add<Animator>(t.rightSpecialArrow);
         t.napalm = napalmShot;
-        GameObject cannon = P("cannon", 1, 1, g.transform);
+        GameObject cannon = Prefab("cannon", 1, 1, g.transform);
         Add<tank_cannon>(cannon);
         Add<AudioSource>(cannon);
-        Add<cannon_barrel>(P("barrel", 1, 1, cannon.transform, 0, -20));
-        GameObject gun = P("machine_gun", 1, 1, g.transform, 0, -10);
+        Add<cannon_barrel>(Prefab("barrel", 1, 1, cannon.transform, 0, -20));
+        GameObject gun = Prefab("machine_gun", 1, 1, g.transform, 0, -10);
         tank_machinegun mg = Add<tank_machinegun>(gun);
         mg.hold = 0.1f;
         mg.shot_fire = bulletShot;
-        mg.weaponPoint = P("weaponPoint", 1, 1, gun.transform, 0, -25);
-        Add<tankWheels>(Body(P("wheels", 50, 80, g.transform)));
+        mg.weaponPoint = Prefab("weaponPoint", 1, 1, gun.transform, 0, -25);
+        Add<tankWheels>(Body(Prefab("wheels", 50, 80, g.transform)));
         return g;
     }
 
-    static GameObject Boss(string name, int type, GameObject mine, GameObject enemyBullet, GameObject shot, GameObject cannonBullet, PrefabManager pm)
+    static GameObject Boss(string name, int type, GameObject mine, GameObject enemyBullet, GameObject shot, GameObject cannonBullet)
     {
-        GameObject g = Body(P(name, 150, 100));
+        GameObject g = Body(Prefab(name, 150, 100));
         boss b = Add<boss>(g);
         b.bossType = type;
         Add<tireMarksMoving>(g);
@@ -378,19 +378,19 @@ public static class Scene
         Add<Animator>(g).enabled = false;
         foreach (bool left in new[] { true, false })
         {
-            GameObject hand = Body(P(left ? "left_hand" : "right_hand", 80, 80, g.transform, left ? -140 : 140, -30));
+            GameObject hand = Body(Prefab(left ? "left_hand" : "right_hand", 80, 80, g.transform, left ? -140 : 140, -30));
             bossHand h = Add<bossHand>(hand);
             h.isLeft = left;
-            h.bar = P("bar", 1, 1, hand.transform);
+            h.bar = Prefab("bar", 1, 1, hand.transform);
             Add<layMines>(hand).mine = mine;
             Add<Animator>(hand);
             Add<AudioSource>(hand);
             if (left) b.leftHand = hand; else b.rightHand = hand;
         }
         b.machineGun = Gun(g, enemyBullet, shot).gameObject;
-        b.alert_lamp = P("alert_lamp", 1, 1, g.transform);
-        b.mine_point1 = P("mine_point1", 1, 1, g.transform, -60, -100);
-        b.mine_point2 = P("mine_point2", 1, 1, g.transform, 60, -100);
+        b.alert_lamp = Prefab("alert_lamp", 1, 1, g.transform);
+        b.mine_point1 = Prefab("mine_point1", 1, 1, g.transform, -60, -100);
+        b.mine_point2 = Prefab("mine_point2", 1, 1, g.transform, 60, -100);
         b.boss_mine = mine;
         if (type == 2)
         {
@@ -403,13 +403,13 @@ public static class Scene
         }
         if (type == 3)
         {
-            GameObject turret = Body(P("boss_cannon", 80, 80, g.transform, 0, 90));
+            GameObject turret = Body(Prefab("boss_cannon", 80, 80, g.transform, 0, 90));
             tank_boss_cannon c = Add<tank_boss_cannon>(turret);
             c.max_hp = 20;
-            c.bar = P("bar", 1, 1, turret.transform);
-            c.crossFire = P("crossFire", 1, 1, turret.transform);
-            c.fireAlert = P("fireAlert", 1, 1, turret.transform);
-            c.bplaAlert = P("bplaAlert", 1, 1, turret.transform);
+            c.bar = Prefab("bar", 1, 1, turret.transform);
+            c.crossFire = Prefab("crossFire", 1, 1, turret.transform);
+            c.fireAlert = Prefab("fireAlert", 1, 1, turret.transform);
+            c.bplaAlert = Prefab("bplaAlert", 1, 1, turret.transform);
             c.cannonBullet = cannonBullet;
             Add<Animator>(turret);
             Add<AudioSource>(turret);
@@ -420,8 +420,8 @@ public static class Scene
 
     static GameObject Tile(string name)
     {
-        GameObject g = P(name, 800, 320);
-        Add<terrainMovement>(g).pivot = P("pivot", 1, 1, g.transform);
+        GameObject g = Prefab(name, 800, 320);
+        Add<terrainMovement>(g).pivot = Prefab("pivot", 1, 1, g.transform);
         Host.AddResource(name, g);
         return g;
     }
@@ -459,14 +459,14 @@ public static class Scene
         GameObject shot = Timed("machinegun_shot", 0.1f);
         Add<machinegun_shot>(shot);
         GameObject enemyShot = Timed("enemyMachineGunShot", 0.1f);
-        pm.shell_machinegun = P("shell_machinegun");
-        pm.shell_cannon = P("shell_cannon");
+        pm.shell_machinegun = Prefab("shell_machinegun");
+        pm.shell_cannon = Prefab("shell_cannon");
         foreach (GameObject shell in new[] { pm.shell_machinegun, pm.shell_cannon })
         {
             Add<machine_gun_shell>(shell);
             Add<Rigidbody>(shell);
         }
-        pm.radar_mark = P("radar_mark");
+        pm.radar_mark = Prefab("radar_mark");
         Add<radar_mark>(pm.radar_mark);
         Add<Animator>(pm.radar_mark);
 
@@ -477,7 +477,7 @@ public static class Scene
         GameObject enemyBullet = Bullet("enemyBullet", true);
         GameObject cannonBullet = Bullet("cannonBullet", true, 3, false, 0.1f);
         GameObject bazookaRocket = Rocket("bazooka_rocket", true);
-        GameObject napalmShot = P("napalm_shot");
+        GameObject napalmShot = Prefab("napalm_shot");
         Add<napalm>(napalmShot);
         Add<Animator>(napalmShot).AddEvent(null, 0.5f, "napalmOnPlace");
 
@@ -489,14 +489,14 @@ public static class Scene
         // enemies
         pm.soldier = Soldier("soldier", 0, enemyBullet);
         pm.bazooka = Soldier("bazooka", 1, bazookaRocket);
-        pm.wall = Body(P("wall", 240, 30));
+        pm.wall = Body(Prefab("wall", 240, 30));
         Params(pm.wall, 2, 50, 50, 2);
         Add<common_behavior>(pm.wall);
         Add<tireMarksMoving>(pm.wall);
-        GameObject target = Body(P("wall_target", 50, 50, pm.wall.transform, 160));
+        GameObject target = Body(Prefab("wall_target", 50, 50, pm.wall.transform, 160));
         Params(target, 2, 100, 100, 1, true);
         Add<targetBehavior>(target);
-        pm.land_mine = Body(P("land_mine", 30, 30));
+        pm.land_mine = Body(Prefab("land_mine", 30, 30));
         main_parameters mine = Params(pm.land_mine, 3, 1, 10, 2);
         mine.destroyTankOnCollision = mine.destroyedOnTankOnCollision = mine.smallExplosion = true;
         Add<common_behavior>(pm.land_mine);
@@ -507,8 +507,8 @@ public static class Scene
         pm.bradley = Vehicle("bradley", 5, true);
         pm.missile_jeep = Vehicle("missile_jeep", 6, true);
         Rocket("rocket", false, pm.missile_jeep.transform).GetComponent<rocket>().onVehicle = true;
-        pm.spiker = P("spiker");
-        GameObject spikes = Body(P("spikes", 100, 40, pm.spiker.transform));
+        pm.spiker = Prefab("spiker");
+        GameObject spikes = Body(Prefab("spikes", 100, 40, pm.spiker.transform));
         Add<spikerBehavior>(spikes);
         Add<Animator>(spikes);
         Params(spikes, 7, 100, 0).destroyTankOnCollision = true;
@@ -521,18 +521,18 @@ public static class Scene
         pm.enemy_tank = Vehicle("enemy_tank", 11, true);
         foreach (string name in new[] { "copter_01", "copter_02" })
         {
-            GameObject copter = Body(P(name, 100, 100));
+            GameObject copter = Body(Prefab(name, 100, 100));
             Params(copter, name == "copter_01" ? 12 : 15, 15, 200);
             Add<common_behavior>(copter);
             Gun(copter, enemyBullet, enemyShot).activated = true;
-            Add<copter_shadow>(P("shadow", 1, 1, copter.transform));
+            Add<copter_shadow>(Prefab("shadow", 1, 1, copter.transform));
             typeof(PrefabManager).GetField(name).SetValue(pm, copter);
         }
         pm.trike = Vehicle("trike", 13, false);
         pm.rocket_launcher = Vehicle("rocket_launcher", 14, true);
         Rocket("rocket", false, pm.rocket_launcher.transform).GetComponent<rocket>().onVehicle = true;
         pm.buggy = Vehicle("buggy", 16, false);
-        pm.infantryGen = P("infantryGen");
+        pm.infantryGen = Prefab("infantryGen");
         Params(pm.infantryGen, 17, 1, 0).invisible = true;
         Add<common_behavior>(pm.infantryGen);
         layMines soldiers = Add<layMines>(pm.infantryGen);
@@ -543,7 +543,7 @@ public static class Scene
         pm.slower.GetComponent<rocket>().slower = true;
         Params(pm.slower, 18, 1, 50);
         Add<common_behavior>(pm.slower);
-        pm.planter = Body(P("planter", 40, 40));
+        pm.planter = Body(Prefab("planter", 40, 40));
         Add<planter>(pm.planter).move_speed = 60;
         Params(pm.planter, 19, 3, 100);
         Add<common_behavior>(pm.planter);
@@ -566,19 +566,19 @@ public static class Scene
         pm.sand_dirt = Scenery("sand_dirt", 1032);
 
         // bosses
-        GameObject bossMine = Body(P("boss_mine", 30, 30));
+        GameObject bossMine = Body(Prefab("boss_mine", 30, 30));
         Add<bossMine>(bossMine).explosion_ring_obj = enemyRing;
         main_parameters bossMineParams = Params(bossMine, 1004, 1, 0);
         bossMineParams.smallExplosion = true;
         Add<common_behavior>(bossMine);
-        pm.boss_01 = Boss("boss_01", 1, bossMine, enemyBullet, enemyShot, null, pm);
-        pm.boss_02 = Boss("boss_02", 2, bossMine, enemyBullet, enemyShot, null, pm);
-        pm.boss_03 = Boss("boss_03", 3, bossMine, enemyBullet, enemyShot, cannonBullet, pm);
+        pm.boss_01 = Boss("boss_01", 1, bossMine, enemyBullet, enemyShot, null);
+        pm.boss_02 = Boss("boss_02", 2, bossMine, enemyBullet, enemyShot, null);
+        pm.boss_03 = Boss("boss_03", 3, bossMine, enemyBullet, enemyShot, cannonBullet);
 
         // tutorial
-        pm.tutorialRight = P("tutorialRight");
-        pm.tutorialAim = P("tutorialAim");
-        pm.tutorialText = P("tutorialText");
+        pm.tutorialRight = Prefab("tutorialRight");
+        pm.tutorialAim = Prefab("tutorialAim");
+        pm.tutorialText = Prefab("tutorialText");
         Add<Text>(pm.tutorialText);
         Add<Animator>(pm.tutorialText);
     }
